@@ -1,0 +1,11 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public enum FeatureType
+{
+    Mountains = 0,
+    Hills = 1,
+    Plateaus = 2
+}

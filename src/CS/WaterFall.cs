@@ -1,0 +1,25 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class WaterFall : MonoBehaviour
+{
+    public float scrollSpeed;
+
+    public WaterFall()
+    {
+        this.scrollSpeed = 0.5f;
+    }
+
+    public virtual void Main()
+    {
+    }
+
+    public virtual void Update()
+    {
+        float num = Time.time*this.scrollSpeed;
+        this.renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, num));
+        this.renderer.material.SetTextureOffset("_BumpMap", new Vector2(0f, num));
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[System.Serializable]
+public class SFXControl : MonoBehaviour {
+
+	public virtual void  Start (){
+		audio.mute= GameControl.Sfx;
+	}
+}

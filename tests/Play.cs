@@ -1,0 +1,31 @@
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Runs the example as a player would: a start level and typed commands; returns what it printed.</summary>
+public static class Play
+{
+	public static string NewPrefs() { PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "dareup-" + Guid.NewGuid() + ".txt"); return PlayerPrefs.path; }
+
+	public static string Run(string level, params string[] commands)
+	{
+		var output = new StringWriter();
+		Host.Run(level, new StringReader(string.Join("\n", commands)), output);
+		return output.ToString();
+	}
+
+	/// <summary>Goes on from where the last run stopped.</summary>
+	public static string More(params string[] commands)
+	{
+		var output = new StringWriter();
+		Host.Commands(new StringReader(string.Join("\n", commands)), output);
+		return output.ToString();
+	}
+
+	/// <summary>Keeps the same prefs file: the next run is the program started again.</summary>
+	public static string Fresh(string level, params string[] commands) { NewPrefs(); return Run(level, commands); }
+
+	public static GameObject Find(string tag) { return GameObject.FindGameObjectWithTag(tag); }
+	public static T Get<T>(string tag) where T : Component { return (T)Find(tag).GetComponent(typeof(T).Name); }
+}

@@ -21,6 +21,7 @@ public static partial class Levels
 		Engine.Level("options", () => Back(true));
 		Engine.Level("credits", () => Back(false));
 		Engine.Level("Multiplayer", Multiplayer);
+		Prefabs();
 	}
 
 	static Texture2D Tex(string name) { return new Texture2D { name = name }; }
@@ -31,8 +32,8 @@ public static partial class Levels
 	static GameObject Obj(string name, Vector3 position = default, string tag = "Untagged", Transform parent = null)
 	{
 		var g = new GameObject(name) { tag = tag };
-		if (parent != null) g.transform.parent = parent;
-		g.transform.position = position;
+		g.transform.parent = parent;
+		g.transform.localPosition = position;
 		return g;
 	}
 	static Collider Box(GameObject g, Vector3 scale, bool trigger = false)

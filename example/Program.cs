@@ -7,7 +7,8 @@ using UnityEngine;
 
 public static class Host
 {
-	static string level, screen;
+	static string screen;
+	static int loads;
 
 	public static void Main(string[] args)
 	{
@@ -24,7 +25,8 @@ public static class Host
 	public static void Start(string start, TextWriter output)
 	{
 		Levels.Register();
-		level = screen = null;
+		screen = null;
+		loads = 0;
 		Engine.Start(start == null ? (object)0 : int.TryParse(start, out int n) ? n : start);
 		var lines = new List<string>();
 		Frames(1, lines);
@@ -77,7 +79,7 @@ public static class Host
 		for (int i = 0; i < count; i++)
 		{
 			Engine.Frame();
-			if (Engine.LevelName != level) { level = Engine.LevelName; lines.Add("level " + level); }
+			if (Engine.Loads != loads) { loads = Engine.Loads; lines.Add("level " + Engine.LevelName); }
 			lines.AddRange(Engine.output);
 			Engine.output.Clear();
 		}

@@ -23,6 +23,7 @@ public class GameControl : MonoBehaviour
     
     public virtual void Start()
     {
+        LoadDATA();
         StartCoroutine(InternetScoresLoad());
     }
     

@@ -20,6 +20,8 @@ namespace UnityEngine
 		static List<(string name, Action build)> levels = new List<(string, Action)>();
 		internal static object pendingLevel;
 		internal static int loadedLevel = -1;
+		/// <summary>How many levels were loaded since the start.</summary>
+		public static int Loads;
 		/// <summary>What print wrote since the host last read it.</summary>
 		public static List<string> output = new List<string>();
 
@@ -143,6 +145,7 @@ namespace UnityEngine
 			if (index < 0 || index >= levels.Count) { output.Add("Level '" + level + "' couldn't be loaded"); return; }
 			foreach (var g in SceneObjects().Where(g => !g.transform.root.gameObject.keep).ToArray()) Kill(g);
 			loadedLevel = index;
+			Loads++;
 			int before = objects.Count;
 			levels[index].build();
 			Awake(objects.Skip(before));

@@ -469,6 +469,7 @@ public class WingSingle : MonoBehaviour
 				pointsCount.JumpPoints[CameraControl.next].idcode = GameController.pIDTX;
 				pointsCount.JPNames[CameraControl.next] = MyGame.write(GameControl.userName);
 			}
+			pointsCount.SaveDATA();
 			
 			pointsCount.StartCoroutine(pointsCount.InternetScoresSave("JP" + (CameraControl.next + 1).ToString(), GameController.pIDTX));
 			yield return new WaitForSeconds(3);
@@ -497,6 +498,7 @@ public class WingSingle : MonoBehaviour
 					Music.PlayOneShot(musicWIN);	
 				}
 			}
+			pointsCount.SaveDATA();
 
 			pointsCount.StartCoroutine(pointsCount.InternetScoresSave("JP" + (CameraControl.next + 1).ToString(), GameController.pIDTX));
 			yield return new WaitForSeconds(3);

@@ -24,7 +24,23 @@ public static class Play
 	}
 
 	/// <summary>Keeps the same prefs file: the next run is the program started again.</summary>
-	public static string Fresh(string level, params string[] commands) { NewPrefs(); return Run(level, commands); }
+	public static string Fresh(string level, params string[] commands)
+	{
+		NewPrefs();
+		CameraControl.next = CameraControl.PathSelected = 0;
+		GameControl.Sfx = false;
+		wing.locked = true;
+		return Run(level, commands);
+	}
+
+	/// <summary>From the logo to the jump point map, in ring mode (0) or score mode (1), as the given model.</summary>
+	public static string Map(int gameType, params string[] commands)
+	{
+		return Fresh("logo", new[] { "wait 3.1", "click 512 300", "click 200 " + (gameType == 0 ? 340 : 380), "key return" }.Concat(commands).ToArray());
+	}
+
+	public static GameControl Keeper { get { return Get<GameControl>("pointsControl"); } }
+	public static int Count(string name) { return GameObject.FindObjectsOfType(typeof(GameObject)).Count(g => g.name == name); }
 
 	public static GameObject Find(string tag) { return GameObject.FindGameObjectWithTag(tag); }
 	public static T Get<T>(string tag) where T : Component { return (T)Find(tag).GetComponent(typeof(T).Name); }

@@ -89,10 +89,11 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool isTrigger;
-		internal bool Overlaps(Collider o)
+		/// <summary>Whether the boxes overlap, or come within skin of each other.</summary>
+		internal bool Overlaps(Collider o, float skin = 0)
 		{
 			Vector3 a = transform.position, b = o.transform.position, sa = transform.localScale, sb = o.transform.localScale;
-			return Math.Abs(a.x - b.x) * 2 < Math.Abs(sa.x) + Math.Abs(sb.x) && Math.Abs(a.y - b.y) * 2 < Math.Abs(sa.y) + Math.Abs(sb.y) && Math.Abs(a.z - b.z) * 2 < Math.Abs(sa.z) + Math.Abs(sb.z);
+			return Math.Abs(a.x - b.x) * 2 < Math.Abs(sa.x) + Math.Abs(sb.x) + skin && Math.Abs(a.y - b.y) * 2 < Math.Abs(sa.y) + Math.Abs(sb.y) + skin && Math.Abs(a.z - b.z) * 2 < Math.Abs(sa.z) + Math.Abs(sb.z) + skin;
 		}
 	}
 
@@ -165,7 +166,8 @@ namespace UnityEngine
 						Send(c.gameObject, "OnCollisionEnter", new Collision { relativeVelocity = v, transform = rb.transform });
 					}
 				}
-				rb.touching = others.Where(c => !c.isTrigger || c.Overlaps(own)).ToList();
+				// a contact lasts while the boxes touch: a body resting on the ground keeps it
+				rb.touching = others.Where(c => !c.isTrigger || c.Overlaps(own)).Union(rb.touching.Where(c => c && c.Overlaps(own, 0.1f))).ToList();
 			}
 		}
 		static void Send(GameObject g, string message, object arg) { if (!g.destroyed) g.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver); }

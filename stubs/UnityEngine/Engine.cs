@@ -307,12 +307,12 @@ namespace UnityEngine
 	/// <summary>Posts the form with HttpClient (which follows the http_proxy setting); done when the coroutine resumes.</summary>
 	public class WWW
 	{
-		static HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		public string text = "", error;
 		public WWW(string url, WWWForm form)
 		{
 			try
 			{
+				using var client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 				var response = client.PostAsync(url, new FormUrlEncodedContent(form.fields)).GetAwaiter().GetResult();
 				text = response.Content.ReadAsStringAsync().GetAwaiter().GetResult();
 				if (!response.IsSuccessStatusCode) error = (int)response.StatusCode + " " + response.ReasonPhrase;

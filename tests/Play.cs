@@ -39,6 +39,7 @@ public static class Play
 		return Fresh("logo", new[] { "wait 3.1", "click 512 300", "click 200 " + (gameType == 0 ? 340 : 380), "key return" }.Concat(commands).ToArray());
 	}
 
+	public static string Screen { get { return string.Join("\n", GUI.screen); } }
 	public static GameControl Keeper { get { return Get<GameControl>("pointsControl"); } }
 	public static int Count(string name) { return GameObject.FindObjectsOfType(typeof(GameObject)).Count(g => g.name == name); }
 

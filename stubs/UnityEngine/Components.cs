@@ -12,12 +12,9 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1, pitch = 1;
 		public bool mute, isPlaying;
-		/// <summary>The clips started by PlayOneShot, newest last.</summary>
-		public List<AudioClip> oneShots = new List<AudioClip>();
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip) { oneShots.Add(clip); }
-		internal override void Cloned() { oneShots = new List<AudioClip>(); }
+		public void PlayOneShot(AudioClip clip) { }
 	}
 
 	public class AnimationState

@@ -6,11 +6,7 @@ using System.Globalization;
 namespace UnityEngine
 {
 	public class Texture : Object { }
-	public class Texture2D : Texture
-	{
-		public Texture2D() { }
-		public Texture2D(int width, int height) { }
-	}
+	public class Texture2D : Texture { }
 
 	public class GUIStyleState
 	{

@@ -85,7 +85,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return gameObject.GetComponent<Rigidbody>(); } }
 		public Animation animation { get { return gameObject.GetComponent<Animation>(); } }
 		public Renderer renderer { get { return gameObject.GetComponent<Renderer>(); } }
-		public Collider collider { get { return gameObject.GetComponent<Collider>(); } }
 		public NetworkView networkView { get { return gameObject.GetComponent<NetworkView>(); } }
 		public ParticleEmitter particleEmitter { get { return gameObject.GetComponent<ParticleEmitter>(); } }
 		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
@@ -125,7 +124,6 @@ namespace UnityEngine
 			}
 		}
 		public Transform root { get { return parentT == null ? this : parentT.root; } }
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 
 		public Vector3 position
@@ -144,12 +142,12 @@ namespace UnityEngine
 			get { return parentT == null ? localRotation : parentT.rotation * localRotation; }
 			set { Quaternion p = parentT == null ? Quaternion.identity : parentT.rotation; localRotation = new Quaternion(-p.x, -p.y, -p.z, p.w) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 
-		public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
+		public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers.x, eulers.y, eulers.z); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 		public void LookAt(Transform target) { if (target) rotation = Quaternion.LookRotation(target.position - position, Vector3.up); }
 	}

@@ -33,7 +33,7 @@ namespace UnityEngine
 		/// <summary>Takes a hierarchy out of the scene: a prefab, never updated, found by no search.</summary>
 		public static GameObject Asset(GameObject go)
 		{
-			foreach (var t in Tree(go.transform)) { t.gameObject.asset = true; objects.Remove(t.gameObject); }
+			foreach (var t in Tree(go.transform)) objects.Remove(t.gameObject);
 			return go;
 		}
 
@@ -62,19 +62,18 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls a message on a behaviour if it has it; a handler that returns IEnumerator runs as a coroutine.</summary>
-		internal static object Call(MonoBehaviour b, string name, object arg)
+		internal static void Call(MonoBehaviour b, string name, object arg)
 		{
 			var key = (b.GetType(), name);
 			if (!methods.TryGetValue(key, out var m))
 				methods[key] = m = b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).FirstOrDefault(x => x.Name == name && x.GetParameters().Length <= 1);
-			if (m == null) return null;
+			if (m == null) return;
 			try
 			{
 				object r = m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { arg });
 				if (r is IEnumerator e) StartCoroutine(b, e);
-				return r;
 			}
-			catch (TargetInvocationException ex) { output.Add("Exception: " + ex.InnerException.Message + " in " + b.GetType().Name + "." + name); return null; }
+			catch (TargetInvocationException ex) { output.Add("Exception: " + ex.InnerException.Message + " in " + b.GetType().Name + "." + name); }
 		}
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)

@@ -33,7 +33,7 @@ namespace UnityEngine
 	{
 		public string tag = "Untagged";
 		public bool active = true;
-		internal bool keep, asset, awake;
+		internal bool keep, awake;
 		internal List<Component> components = new List<Component>();
 		public Transform transform;
 

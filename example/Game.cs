@@ -83,11 +83,9 @@ public static partial class Levels
 		var p = Obj(name, tag: "Player");
 		Box(p, Vector3.one);
 		p.AddComponent<Rigidbody>();
-		var character = Obj("Character", parent: p.transform);
-		character.AddComponent<Renderer>().material = suitMat;
-		var ani = character.AddComponent<Animation>();
-		foreach (var loop in "idle Down left right parachuteBoth parachuteIdle parachuteLeft parachuteRight".Split(' ')) ani.AddClip(loop, 1, true);
-		foreach (var once in "BackFlipP FrontFlip RollLeft RollRight backC".Split(' ')) ani.AddClip(once, 1, false);
+		var ani = Character(p.transform, "idle Down left right parachuteBoth parachuteIdle parachuteLeft parachuteRight");
+		ani.gameObject.AddComponent<Renderer>().material = suitMat;
+		foreach (var once in "RollLeft RollRight backC".Split(' ')) ani.AddClip(once, 1, false);
 		ani.AddClip("parachute", 1.5f, false);
 		ani.AddClip("Pouso", 3.5f, false);
 		var scale = Obj("ParachuteScale", new Vector3(0, 2, 0), parent: p.transform);

@@ -151,8 +151,7 @@ namespace UnityEngine
 				var own = rb.GetComponent("Collider") as Collider;
 				if (own == null) continue;
 				var others = Colliders().Where(c => c.transform.root != rb.transform.root && c.Overlaps(own)).ToList();
-				var solid = others.Where(c => !c.isTrigger).ToList();
-				if (solid.Count > 0) rb.transform.position = rb.start;
+				if (others.Any(c => !c.isTrigger)) rb.transform.position = rb.start;
 				foreach (var c in others.Where(c => !rb.touching.Contains(c)).ToList())
 				{
 					if (c.isTrigger) { if (!c.Overlaps(own)) continue; Send(rb.gameObject, "OnTriggerEnter", c); Send(c.gameObject, "OnTriggerEnter", own); }

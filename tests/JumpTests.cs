@@ -148,6 +148,7 @@ public class JumpTests
 			Assert.Equal(level, Engine.LevelName);
 			Assert.Null(Play.Find("ScreenMenu"));
 			Assert.Equal(y != 410 && y != 450 && y != 490, Play.Find("Player") != null);
+			Assert.False(y < 400 && Player.audio.mute);
 		}
 	}
 

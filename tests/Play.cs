@@ -39,6 +39,16 @@ public static class Play
 		return Fresh("logo", new[] { "wait 3.1", "click 512 300", "click 200 " + (gameType == 0 ? 340 : 380), "key return" }.Concat(commands).ToArray());
 	}
 
+	/// <summary>A left click as Unity's default input manager reports it: Fire1 goes down and up with mouse button 0.</summary>
+	public static void FireClick(float x, float y)
+	{
+		More("move " + x + " " + y);
+		foreach (bool down in new[] { true, false })
+		{
+			Input.Set("mouse 0", down); Input.Set("Fire1", down); Engine.Frame();
+		}
+	}
+
 	public static string Screen { get { return string.Join("\n", GUI.screen); } }
 	public static GameControl Keeper { get { return Get<GameControl>("pointsControl"); } }
 	public static int Count(string name) { return GameObject.FindObjectsOfType(typeof(GameObject)).Count(g => g.name == name); }

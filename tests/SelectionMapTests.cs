@@ -24,6 +24,9 @@ public class SelectionMapTests
 		Assert.Equal(0.537f, suit.Para1.color.g);
 		Assert.Equal(0.100f, suit.faixasM.color.b);
 		Assert.Equal(0.084f, suit.visor.color.r);
+		Play.FireClick(30, 172);
+		Assert.Equal("Selection", Engine.LevelName);
+		Assert.Equal(0.649f, suit.blusa.color.r);
 		Assert.Equal("intro", Play.Get<AudioSource>("pointsControl").clip.name);
 		foreach (var (leave, level) in new[] { ("click 964 743", "Game"), ("button Fire3", "Game"), ("key return", "Game"), ("click 824 743", "MainMenu"), ("button Fire1", "MainMenu"), ("key escape", "MainMenu") })
 		{
@@ -59,6 +62,9 @@ public class SelectionMapTests
 		Assert.Equal(1, CameraControl.next);
 		var camera = GameObject.FindGameObjectWithTag("MainCamera").transform.position;
 		Assert.InRange(camera.x, 990, 1010);
+		Play.FireClick(940, 380);
+		Assert.Equal("Game", Engine.LevelName);
+		Assert.Equal(2, CameraControl.next);
 		Play.More("key escape");
 		Assert.Equal("Selection", Engine.LevelName);
 	}

@@ -24,6 +24,7 @@ public class PauseMenu : MonoBehaviour {
 		if (Input.GetMouseButtonDown(0) && OP==1) 
 		{
 			Time.timeScale = 1;
+			getPlayer.mute = false;
 			audio.PlayOneShot(somClick);
 			Destroy(gameObject, 0.2f);
 		}

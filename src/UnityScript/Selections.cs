@@ -135,7 +135,7 @@ public class Selections : MonoBehaviour {
 	}
 	
 	public virtual void Update (){
-		if (Input.GetButton("Fire1") || Input.GetKeyDown("escape"))Application.LoadLevel("MainMenu");
+		if ((Input.GetButton("Fire1") && !Input.GetMouseButton(0)) || Input.GetKeyDown("escape"))Application.LoadLevel("MainMenu");
 		if (Input.GetButton("Fire3") || Input.GetKeyDown("return"))Application.LoadLevel("Game");
 		
 		if (Input.GetAxis("Horizontal") < -0.2 && buffer < Time.time){ 

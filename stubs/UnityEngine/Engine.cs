@@ -268,6 +268,7 @@ namespace UnityEngine
 		public static bool GetButton(string name) { return held.Contains(name); }
 		public static bool GetButtonDown(string name) { return down.Contains(name); }
 		public static float GetAxis(string name) { return axes.TryGetValue(name, out var v) ? v : 0; }
+		public static bool GetMouseButton(int button) { return held.Contains("mouse " + button); }
 		public static bool GetMouseButtonDown(int button) { return down.Contains("mouse " + button); }
 	}
 

@@ -112,7 +112,7 @@ public class CameraControl : MonoBehaviour {
 		if(Input.GetButton("Fire3") || Input.GetKeyDown("return")){ //Caso o usuário aperte o botão Fire3 ou pressione a tecla Return ativará o script smooth
 			StartGame(gameControl.GameType); //Chamada da função para iniciar o jogo
 		}
-		if(Input.GetButton("Fire1") || Input.GetKeyDown("escape")){ //Fire1 serve para voltar a seleção
+		if((Input.GetButton("Fire1") && !Input.GetMouseButton(0)) || Input.GetKeyDown("escape")){ //Fire1 serve para voltar a seleção
 			Application.LoadLevel("Selection"); //Loading da seleção
 		}
 	}

@@ -43,10 +43,8 @@ public static class Play
 	public static void FireClick(float x, float y)
 	{
 		More("move " + x + " " + y);
-		foreach (bool down in new[] { true, false })
-		{
-			Input.Set("mouse 0", down); Input.Set("Fire1", down); Engine.Frame();
-		}
+		Input.Set("Fire1", true); More("hold mouse 0");
+		Input.Set("Fire1", false); More("release mouse 0");
 	}
 
 	public static string Screen { get { return string.Join("\n", GUI.screen); } }

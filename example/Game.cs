@@ -47,7 +47,7 @@ public static partial class Levels
 			return Engine.Asset(path);
 		}).ToArray()).ToArray();
 
-		var tricks = Enumerable.Range(0, 6).Select(i => { var t = Obj("Trick" + i); t.AddComponent<XF>().tex = Tex("tex" + i); return Prefab(t); }).ToArray();
+		var tricks = Enumerable.Range(0, 6).Select(i => { var t = Obj("Trick" + i); t.AddComponent<TrickFade>().tex = Tex("tex" + i); return Prefab(t); }).ToArray();
 		var h = Obj("HUD", tag: "ScreenHUD");
 		var gc = With<GameController>(h);
 		gc.Sounds = Clips("Sounds", 2); gc.Textures = Texs("Textures", 5); gc.HUDSKin = new GUISkin(); gc.PrefTricks = tricks;
@@ -146,7 +146,7 @@ public static partial class Levels
 		mesh.material = trophyMat;
 		mesh.enabled = false;
 		trophy.AddComponent<TrophyRotate>();
-		Obj("Scenery").AddComponent<MMMMMM>().trophy = trophy.transform;
+		Obj("Scenery").AddComponent<TrophyHolder>().trophy = trophy.transform;
 		var fall = Obj("WaterFall", new Vector3(2000, 50, 1100));
 		fall.AddComponent<Renderer>().material = new Material { name = "WaterFall" };
 		fall.AddComponent<WaterFall>();

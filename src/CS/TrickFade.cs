@@ -3,16 +3,16 @@ using UnityEngine;
 using UnityScript.Lang;
 
 [Serializable]
-public class XF : MonoBehaviour
+public class TrickFade : MonoBehaviour
 {
     public Texture2D tex;
     private float sobe;
-    private float Xc;
+    private float alpha;
 
-    public XF()
+    public TrickFade()
     {
         this.sobe = 50f;
-        this.Xc = 1f;
+        this.alpha = 1f;
     }
 
     public virtual void Main()
@@ -25,13 +25,12 @@ public class XF : MonoBehaviour
         {
             this.sobe += 0.6f;
         }
-        this.Xc -= 0.01f;
-        float xc = this.Xc;
+        this.alpha -= 0.01f;
         Color color = GUI.color;
-        color.a = xc;
+        color.a = this.alpha;
         GUI.color = color;
         GUI.DrawTexture(new Rect(195f, 75f, 3.12f*this.sobe, 0.4f*this.sobe), this.tex);
-        if (this.Xc <= 0.05f)
+        if (this.alpha <= 0.05f)
         {
             UnityEngine.Object.Destroy(this.gameObject);
         }

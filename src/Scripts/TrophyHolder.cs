@@ -3,7 +3,7 @@ using System;
 
 
 [Serializable]
-public class MMMMMM : MonoBehaviour
+public class TrophyHolder : MonoBehaviour
 {
     public Transform trophy;
     

@@ -21,7 +21,7 @@ public class WingSingle : MonoBehaviour
 	private bool pouso;
 	private bool finished = true;
 	private int bufferTrick;
-	private int mutiplier;
+	private int multiplier;
 	private int waitSec;
 	public int[] ptsArray;
 	public Transform Splash;
@@ -53,7 +53,7 @@ public class WingSingle : MonoBehaviour
 		camDist = (SmoothFollow) Camera.main.GetComponent("SmoothFollow");
 
 		bufferTrick = (int) Time.time;
-		mutiplier = 0;
+		multiplier = 0;
 		showTrophy = 0;
 		Music = (AudioSource) GameObject.FindGameObjectWithTag("pointsControl").GetComponent("AudioSource");
 		quantoFalta = 0;
@@ -73,7 +73,7 @@ public class WingSingle : MonoBehaviour
 	
 	
 	public virtual void  FixedUpdate (){
-		int pIDTX = UnityScript.Lang.UnityBuiltins.parseInt(MyGame.read(GameController.pIDTX));
+		int score = UnityScript.Lang.UnityBuiltins.parseInt(MyGame.read(GameController.pIDTX));
 		RaycastHit hit = new RaycastHit();
 		Vector3 TempForward;
 	
@@ -120,7 +120,7 @@ public class WingSingle : MonoBehaviour
 			else TempForward.x = 0;
 			
 			if(hit.distance < 7 && waitSec < Time.time && !openingP){
-				mutiplier +=1;
+				multiplier +=1;
 				waitSec = (int) (Time.time + 1);
 				bufferTrick = (int) (Time.time + 3);
 			}
@@ -131,7 +131,7 @@ public class WingSingle : MonoBehaviour
 			else TempForward.y = 0;
 			
 			if(hit.distance < 7 && waitSec < Time.time && !openingP){
-				mutiplier +=1;
+				multiplier +=1;
 				waitSec = (int) (Time.time + 1);
 				bufferTrick = (int) (Time.time + 3);
 			}
@@ -142,7 +142,7 @@ public class WingSingle : MonoBehaviour
 			else TempForward.z = 0;
 			
 			if(hit.distance < 7 && waitSec < Time.time && !openingP){
-				mutiplier +=1;
+				multiplier +=1;
 				waitSec = (int) (Time.time + 1);
 				bufferTrick = (int) (Time.time + 3);
 			}
@@ -158,14 +158,14 @@ public class WingSingle : MonoBehaviour
 		
 		if(!openingP){
 			audio.pitch = points2 + 1 + points3;
-			GameController.multi = mutiplier;
+			GameController.multi = multiplier;
 			
-			pIDTX = (int) (pIDTX + points);
+			score = (int) (score + points);
 				GameController.count = points;
 			
 			if(bufferTrick < Time.time){
-				if(mutiplier >=1 && mutiplier < 40) pIDTX += ptsArray[mutiplier-1];
-				mutiplier = 0;
+				if(multiplier >=1 && multiplier < 40) score += ptsArray[multiplier-1];
+				multiplier = 0;
 				GameController.tricks = 0;
 			}
 		}
@@ -288,9 +288,9 @@ public class WingSingle : MonoBehaviour
 	       		}
 	        }
        		
-	        if(mutiplier >=1 && mutiplier < 40){
-	        	pIDTX += ptsArray[mutiplier-1];
-				mutiplier = 0;
+	        if(multiplier >=1 && multiplier < 40){
+	        	score += ptsArray[multiplier-1];
+				multiplier = 0;
 			}
 	       
 	       	if(camDist.distance < 5) camDist.distance += 0.01f;
@@ -331,8 +331,8 @@ public class WingSingle : MonoBehaviour
 				}
 			}
 		}
-		GameController.pIDTX = MyGame.write(pIDTX.ToString()); 
-		pIDTX = 0;
+		GameController.pIDTX = MyGame.write(score.ToString()); 
+		score = 0;
 	}
 
 	public virtual void  OnTriggerEnter ( Collider other){
@@ -416,9 +416,9 @@ public class WingSingle : MonoBehaviour
 		if(b == 0) b = 1;
 		
 		yield return new WaitForSeconds(1);
-		int setHP1 = UnityScript.Lang.UnityBuiltins.parseInt(MyGame.read(GameController.pIDTX));
-		setHP1 += (a*b);
-		GameController.pIDTX = MyGame.write(setHP1.ToString()); 
+		int score = UnityScript.Lang.UnityBuiltins.parseInt(MyGame.read(GameController.pIDTX));
+		score += (a*b);
+		GameController.pIDTX = MyGame.write(score.ToString()); 
 	}
 	
 	public virtual void  ParaquedasJoint (){
@@ -457,15 +457,15 @@ public class WingSingle : MonoBehaviour
 		
 		if(pointsCount.GameType == 0){
 			
-			int calcja1 = 0;
-			int verif1 = 0;
+			int score = 0;
+			int best = 0;
 			
-			calcja1 = UnityScript.Lang.UnityBuiltins.parseInt(MyGame.read(GameController.pIDTX));
-			verif1 = UnityScript.Lang.UnityBuiltins.parseInt(MyGame.read(pointsCount.JumpPoints[CameraControl.next].idcode));
+			score = UnityScript.Lang.UnityBuiltins.parseInt(MyGame.read(GameController.pIDTX));
+			best = UnityScript.Lang.UnityBuiltins.parseInt(MyGame.read(pointsCount.JumpPoints[CameraControl.next].idcode));
 			
 			if(GameController.rings > pointsCount.JumpPoints[CameraControl.next].ringPaths[CameraControl.PathSelected].ringCleared)pointsCount.JumpPoints[CameraControl.next].ringPaths[CameraControl.PathSelected].ringCleared = GameController.rings;
 			
-			if(calcja1 > verif1){
+			if(score > best){
 				pointsCount.JumpPoints[CameraControl.next].idcode = GameController.pIDTX;
 				pointsCount.JPNames[CameraControl.next] = MyGame.write(GameControl.userName);
 			}
@@ -478,14 +478,14 @@ public class WingSingle : MonoBehaviour
 		}
 		
 		if(pointsCount.GameType == 1){
-			int calcja= 0;
-			int verif= 0;
+			int score= 0;
+			int best= 0;
 			
 			
-			verif = UnityScript.Lang.UnityBuiltins.parseInt(MyGame.read(pointsCount.JumpPoints[CameraControl.next].idcode));
-			calcja = UnityScript.Lang.UnityBuiltins.parseInt(MyGame.read(GameController.pIDTX));
+			best = UnityScript.Lang.UnityBuiltins.parseInt(MyGame.read(pointsCount.JumpPoints[CameraControl.next].idcode));
+			score = UnityScript.Lang.UnityBuiltins.parseInt(MyGame.read(GameController.pIDTX));
 
-			if(calcja >= verif){
+			if(score >= best){
 				pointsCount.JumpPoints[CameraControl.next].idcode = GameController.pIDTX;
 				pointsCount.JPNames[CameraControl.next] = MyGame.write(GameControl.userName);
 				
@@ -584,28 +584,28 @@ public class WingSingle : MonoBehaviour
 	public virtual void  CalcValores (){
 		
 		int totalCount = pointsCount.JumpPoints[CameraControl.next].ringPaths[CameraControl.PathSelected].totalRings;
-		int countRigs = GameController.rings;
+		int countRings = GameController.rings;
 		int baseR = 0;
 		int rTm = 0;
 		
 		
 		
 		baseR = (int)(totalCount * 0.65f);
-		if(countRigs < baseR) quantoFalta = baseR;
+		if(countRings < baseR) quantoFalta = baseR;
 		
 		baseR = (int)(totalCount * 0.65f);
 		rTm = (int)(totalCount * 0.75f);
-		if(countRigs >= baseR && countRigs < (rTm))	StartCoroutine(TrophyAppear(1));
+		if(countRings >= baseR && countRings < (rTm))	StartCoroutine(TrophyAppear(1));
 		
 		baseR = (int)(totalCount * 0.75f);
 		rTm = (int)(totalCount * 0.9f);
-		if(countRigs >= baseR && countRigs < (rTm))	StartCoroutine(TrophyAppear(2));
+		if(countRings >= baseR && countRings < (rTm))	StartCoroutine(TrophyAppear(2));
 		
 		baseR = (int)(totalCount * 0.9f);
-		if(countRigs >= baseR && countRigs < totalCount)	StartCoroutine(TrophyAppear(3));
+		if(countRings >= baseR && countRings < totalCount)	StartCoroutine(TrophyAppear(3));
 		
 		
-		if(countRigs == totalCount)	StartCoroutine(TrophyAppear(4));
+		if(countRings == totalCount)	StartCoroutine(TrophyAppear(4));
 		
 	}
 	

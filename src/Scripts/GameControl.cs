@@ -111,80 +111,79 @@ public class GameControl : MonoBehaviour
         if (PlayerPrefs.HasKey("PlayerData"))
         {
             var i = 0;
-            string PTJ = null;
-            PTJ = PlayerPrefs.GetString("PlayerData");
-            var PYas = PTJ.Split("#"[0]);
+            string data = PlayerPrefs.GetString("PlayerData");
+            var fields = data.Split("#"[0]);
             i = 0;
 
-            JumpPoints[i].idcode = PYas[0];
+            JumpPoints[i].idcode = fields[0];
 
-            JumpPoints[i].ringPaths[0].ringCleared = int.Parse(PYas[1]);
-            JumpPoints[i].ringPaths[1].ringCleared = int.Parse(PYas[2]);
+            JumpPoints[i].ringPaths[0].ringCleared = int.Parse(fields[1]);
+            JumpPoints[i].ringPaths[1].ringCleared = int.Parse(fields[2]);
             i = 1;
 
-            JumpPoints[i].idcode = PYas[3];
-            JumpPoints[i].ringPaths[0].ringCleared = int.Parse(PYas[4]);
-            JumpPoints[i].ringPaths[1].ringCleared = int.Parse(PYas[5]);
-            JumpPoints[i].ringPaths[2].ringCleared = int.Parse(PYas[6]);
+            JumpPoints[i].idcode = fields[3];
+            JumpPoints[i].ringPaths[0].ringCleared = int.Parse(fields[4]);
+            JumpPoints[i].ringPaths[1].ringCleared = int.Parse(fields[5]);
+            JumpPoints[i].ringPaths[2].ringCleared = int.Parse(fields[6]);
             i = 2;
 
-            JumpPoints[i].idcode = PYas[7];
-            JumpPoints[i].ringPaths[0].ringCleared = int.Parse(PYas[8]);
-            JumpPoints[i].ringPaths[1].ringCleared = int.Parse(PYas[9]);
+            JumpPoints[i].idcode = fields[7];
+            JumpPoints[i].ringPaths[0].ringCleared = int.Parse(fields[8]);
+            JumpPoints[i].ringPaths[1].ringCleared = int.Parse(fields[9]);
             i = 3;
 
-            JumpPoints[i].idcode = PYas[10];
-            JumpPoints[i].ringPaths[0].ringCleared = int.Parse(PYas[11]);
-            JumpPoints[i].ringPaths[1].ringCleared = int.Parse(PYas[12]);
+            JumpPoints[i].idcode = fields[10];
+            JumpPoints[i].ringPaths[0].ringCleared = int.Parse(fields[11]);
+            JumpPoints[i].ringPaths[1].ringCleared = int.Parse(fields[12]);
             i = 4;
 
-            JumpPoints[i].idcode = PYas[13];
-            JumpPoints[i].ringPaths[0].ringCleared = int.Parse(PYas[14]);
-            JumpPoints[i].ringPaths[1].ringCleared = int.Parse(PYas[15]);
+            JumpPoints[i].idcode = fields[13];
+            JumpPoints[i].ringPaths[0].ringCleared = int.Parse(fields[14]);
+            JumpPoints[i].ringPaths[1].ringCleared = int.Parse(fields[15]);
             i = 5;
 
-            JumpPoints[i].idcode = PYas[16];
-            JumpPoints[i].ringPaths[0].ringCleared = int.Parse(PYas[17]);
-            JumpPoints[i].ringPaths[1].ringCleared = int.Parse(PYas[18]);
+            JumpPoints[i].idcode = fields[16];
+            JumpPoints[i].ringPaths[0].ringCleared = int.Parse(fields[17]);
+            JumpPoints[i].ringPaths[1].ringCleared = int.Parse(fields[18]);
             i = 6;
 
-            JumpPoints[i].idcode = PYas[19];
-            JumpPoints[i].ringPaths[0].ringCleared = int.Parse(PYas[20]);
-            JumpPoints[i].ringPaths[1].ringCleared = int.Parse(PYas[21]);
+            JumpPoints[i].idcode = fields[19];
+            JumpPoints[i].ringPaths[0].ringCleared = int.Parse(fields[20]);
+            JumpPoints[i].ringPaths[1].ringCleared = int.Parse(fields[21]);
             i = 7;
 
-            JumpPoints[i].idcode = PYas[22];
-            JumpPoints[i].ringPaths[0].ringCleared = int.Parse(PYas[23]);
-            JumpPoints[i].ringPaths[1].ringCleared = int.Parse(PYas[24]);
+            JumpPoints[i].idcode = fields[22];
+            JumpPoints[i].ringPaths[0].ringCleared = int.Parse(fields[23]);
+            JumpPoints[i].ringPaths[1].ringCleared = int.Parse(fields[24]);
             i = 8;
 
-            JumpPoints[i].idcode = PYas[25];
-            JumpPoints[i].ringPaths[0].ringCleared = int.Parse(PYas[26]);
-            JumpPoints[i].ringPaths[1].ringCleared = int.Parse(PYas[27]);
+            JumpPoints[i].idcode = fields[25];
+            JumpPoints[i].ringPaths[0].ringCleared = int.Parse(fields[26]);
+            JumpPoints[i].ringPaths[1].ringCleared = int.Parse(fields[27]);
             i = 9;
 
-            JumpPoints[i].idcode = PYas[28];
-            JumpPoints[i].ringPaths[0].ringCleared = int.Parse(PYas[29]);
-            JumpPoints[i].ringPaths[1].ringCleared = int.Parse(PYas[30]);
+            JumpPoints[i].idcode = fields[28];
+            JumpPoints[i].ringPaths[0].ringCleared = int.Parse(fields[29]);
+            JumpPoints[i].ringPaths[1].ringCleared = int.Parse(fields[30]);
             i = 10;
 
-            JumpPoints[i].idcode = PYas[31];
+            JumpPoints[i].idcode = fields[31];
             i = 11;
 
-            JumpPoints[i].idcode = PYas[32];
+            JumpPoints[i].idcode = fields[32];
             i = 12;
 
-            JumpPoints[i].idcode = PYas[33];
-            JumpPoints[i].ringPaths[0].ringCleared = int.Parse(PYas[34]);
-            JumpPoints[i].ringPaths[1].ringCleared = int.Parse(PYas[35]);
+            JumpPoints[i].idcode = fields[33];
+            JumpPoints[i].ringPaths[0].ringCleared = int.Parse(fields[34]);
+            JumpPoints[i].ringPaths[1].ringCleared = int.Parse(fields[35]);
             i = 13;
 
-            JumpPoints[i].idcode = PYas[36];
-            JumpPoints[i].ringPaths[0].ringCleared = int.Parse(PYas[37]);
-            JumpPoints[i].ringPaths[1].ringCleared = int.Parse(PYas[38]);
+            JumpPoints[i].idcode = fields[36];
+            JumpPoints[i].ringPaths[0].ringCleared = int.Parse(fields[37]);
+            JumpPoints[i].ringPaths[1].ringCleared = int.Parse(fields[38]);
             i = 14;
 
-            JumpPoints[i].idcode = PYas[39];
+            JumpPoints[i].idcode = fields[39];
         }
     }
     
@@ -206,69 +205,69 @@ public class GameControl : MonoBehaviour
 
         string userInfo = download.text;
 
-        string[] priorityCache = userInfo.Split("#"[0]);
+        string[] scores = userInfo.Split("#"[0]);
 
         {
             var i = 0;
 
-            JumpPoints[i].idcode = priorityCache[1];
-            JPNames[i] = priorityCache[0];
+            JumpPoints[i].idcode = scores[1];
+            JPNames[i] = scores[0];
 
             i = 1;
-            JumpPoints[i].idcode = priorityCache[3];
-            JPNames[i] = priorityCache[2];
+            JumpPoints[i].idcode = scores[3];
+            JPNames[i] = scores[2];
 
             i = 2;
-            JumpPoints[i].idcode = priorityCache[5];
-            JPNames[i] = priorityCache[4];
+            JumpPoints[i].idcode = scores[5];
+            JPNames[i] = scores[4];
 
             i = 3;
-            JumpPoints[i].idcode = priorityCache[7];
-            JPNames[i] = priorityCache[6];
+            JumpPoints[i].idcode = scores[7];
+            JPNames[i] = scores[6];
 
             i = 4;
-            JumpPoints[i].idcode = priorityCache[9];
-            JPNames[i] = priorityCache[8];
+            JumpPoints[i].idcode = scores[9];
+            JPNames[i] = scores[8];
 
             i = 5;
-            JumpPoints[i].idcode = priorityCache[11];
-            JPNames[i] = priorityCache[10];
+            JumpPoints[i].idcode = scores[11];
+            JPNames[i] = scores[10];
 
             i = 6;
-            JumpPoints[i].idcode = priorityCache[13];
-            JPNames[i] = priorityCache[12];
+            JumpPoints[i].idcode = scores[13];
+            JPNames[i] = scores[12];
 
             i = 7;
-            JumpPoints[i].idcode = priorityCache[15];
-            JPNames[i] = priorityCache[14];
+            JumpPoints[i].idcode = scores[15];
+            JPNames[i] = scores[14];
 
             i = 8;
-            JumpPoints[i].idcode = priorityCache[17];
-            JPNames[i] = priorityCache[16];
+            JumpPoints[i].idcode = scores[17];
+            JPNames[i] = scores[16];
 
             i = 9;
-            JumpPoints[i].idcode = priorityCache[19];
-            JPNames[i] = priorityCache[18];
+            JumpPoints[i].idcode = scores[19];
+            JPNames[i] = scores[18];
 
             i = 10;
-            JumpPoints[i].idcode = priorityCache[21];
-            JPNames[i] = priorityCache[20];
+            JumpPoints[i].idcode = scores[21];
+            JPNames[i] = scores[20];
 
             i = 11;
-            JumpPoints[i].idcode = priorityCache[23];
-            JPNames[i] = priorityCache[22];
+            JumpPoints[i].idcode = scores[23];
+            JPNames[i] = scores[22];
 
             i = 12;
-            JumpPoints[i].idcode = priorityCache[25];
-            JPNames[i] = priorityCache[24];
+            JumpPoints[i].idcode = scores[25];
+            JPNames[i] = scores[24];
 
             i = 13;
-            JumpPoints[i].idcode = priorityCache[27];
-            JPNames[i] = priorityCache[26];
+            JumpPoints[i].idcode = scores[27];
+            JPNames[i] = scores[26];
 
             i = 14;
-            JumpPoints[i].idcode = priorityCache[29];
-            JPNames[i] = priorityCache[28];
+            JumpPoints[i].idcode = scores[29];
+            JPNames[i] = scores[28];
         }
     }
 

@@ -25,7 +25,7 @@ public class GameController : MonoBehaviour
     
     public GUISkin HUDSKin;
     
-    private int xx;
+    private int barHeight;
     
     public int Num1;
 
@@ -42,10 +42,10 @@ public class GameController : MonoBehaviour
     
     public virtual void OnGUI()
     {
-        xx = (int)(GameController.count * 27);
+        barHeight = (int)(GameController.count * 27);
         GUI.DrawTexture(new Rect(10, 10, 225, 167), Textures[0]);
-        GUI.BeginGroup(new Rect(10, 170 - xx, 225, xx));
-        GUI.DrawTexture(new Rect(0, -160 + xx, 225, 167), Textures[1]);
+        GUI.BeginGroup(new Rect(10, 170 - barHeight, 225, barHeight));
+        GUI.DrawTexture(new Rect(0, -160 + barHeight, 225, 167), Textures[1]);
         GUI.EndGroup();
         trickOK(GameController.multi);
         GUI.skin = HUDSKin;
@@ -71,13 +71,13 @@ public class GameController : MonoBehaviour
             }
             else
             {
-                var Numz = (int)(GameController.multi / 10);
-                var Nums = GameController.multi - Numz * 10;
+                var tens = GameController.multi / 10;
+                var units = GameController.multi - tens * 10;
                 GUI.BeginGroup(new Rect(206, 54, 40, 36));
-                GUI.DrawTexture(new Rect(0 - 40 * Numz, 0, 400, 36), Textures[4]);
+                GUI.DrawTexture(new Rect(0 - 40 * tens, 0, 400, 36), Textures[4]);
                 GUI.EndGroup();
                 GUI.BeginGroup(new Rect(226, 54, 40, 36));
-                GUI.DrawTexture(new Rect(0 - 40 * Nums, 0, 400, 36), Textures[4]);
+                GUI.DrawTexture(new Rect(0 - 40 * units, 0, 400, 36), Textures[4]);
                 GUI.EndGroup();
             }
         }

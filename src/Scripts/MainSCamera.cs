@@ -110,28 +110,28 @@ public class MainSCamera : MonoBehaviour
         }
         if (R12.Contains(Input.mousePosition))
         {
-            Vector2 X = (Vector2)(Input.mousePosition - (Vector3)new Vector2(R12.x, R12.y));
-            if (X.y < 33 && X.y > 0)
+            Vector2 mouse = Input.mousePosition - (Vector3)new Vector2(R12.x, R12.y);
+            if (mouse.y < 33 && mouse.y > 0)
                 
                 {
                     OP = 5;
                 }
-            if (X.y < 72 && X.y > 33)
+            if (mouse.y < 72 && mouse.y > 33)
                 
                 {
                     OP = 4;
                 }
-            if (X.y < 107 && X.y > 72)
+            if (mouse.y < 107 && mouse.y > 72)
                 
                 {
                     OP = 3;
                 }
-            if (X.y < 146 && X.y > 107)
+            if (mouse.y < 146 && mouse.y > 107)
                 
                 {
                     OP = 2;
                 }
-            if (X.y < 187 && X.y > 146)
+            if (mouse.y < 187 && mouse.y > 146)
                 
                 {
                     OP = 1;

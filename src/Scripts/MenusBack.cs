@@ -19,7 +19,7 @@ public class MenusBack : MonoBehaviour
     
     private AudioSource Musics;
 
-    private GameControl Sfx;
+    private GameControl gameControl;
     
     public MenusBack()
     {
@@ -33,7 +33,7 @@ public class MenusBack : MonoBehaviour
         else if (optionsSC)
         {
             Musics = (AudioSource)GameObject.FindGameObjectWithTag("pointsControl").GetComponent("AudioSource");
-            Sfx = (GameControl)GameObject.FindGameObjectWithTag("pointsControl").GetComponent("GameControl");
+            gameControl = (GameControl)GameObject.FindGameObjectWithTag("pointsControl").GetComponent("GameControl");
         }
     }
     
@@ -95,9 +95,8 @@ public class MenusBack : MonoBehaviour
     
     public virtual int BooltoInt(bool a)
     {
-        bool x = true;
         int z;
-        if (a == x)
+        if (a)
             z = 1;
         else
             z = 0;

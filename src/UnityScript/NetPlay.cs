@@ -4,7 +4,7 @@ using UnityEngine;
 public class NetPlay : MonoBehaviour 
 {
 	string ipServer = "203.0.113.10";
-	string playerName = "192.168.1.100";
+	string ipConnect = "192.168.1.100";
 	int port = 23466;
 
 	[System.NonSerialized]
@@ -33,8 +33,8 @@ public class NetPlay : MonoBehaviour
 			if (GUI.Button(new Rect(300,10,50,50), "3")) Player=2;
 			if (Local)
 			{	
-				playerName = GUI.TextField( new Rect(360, 25, 150, 25), playerName, 20 );
-				if (GUI.Button(new Rect(550,10,50,50), "CONN")) Network.Connect( playerName, 2300 );
+				ipConnect = GUI.TextField( new Rect(360, 25, 150, 25), ipConnect, 20 );
+				if (GUI.Button(new Rect(550,10,50,50), "CONN")) Network.Connect( ipConnect, 2300 );
 				if (GUI.Button(new Rect(700,10,100,50), "Local Server")) Network.InitializeServer( 2, 2300, false );
 			}
 			else
@@ -46,14 +46,13 @@ public class NetPlay : MonoBehaviour
 					string name = element.gameName + " " + element.connectedPlayers + " / " + element.playerLimit;
 					GUILayout.Label (name);
 					GUILayout.Space (5);
-					object ip_address = null;
-					ip_address = "[";
+					string ip_address = "[";
 					foreach (string host in element.ip)
 					{
 						ip_address = ip_address + host + ":" + element.port + " ";
 					}
 					ip_address = ip_address + "]";
-					GUILayout.Label (ip_address.ToString());
+					GUILayout.Label (ip_address);
 					GUILayout.Space (5);
 					GUILayout.Label (element.comment);
 					GUILayout.Space (5);

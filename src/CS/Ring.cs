@@ -21,8 +21,7 @@ public class Ring : MonoBehaviour
         if (other.tag == "Player")
         {
             this.audio.Play();
-            GameObject gameObject = null;
-            gameObject = (GameObject)UnityEngine.Object.Instantiate(RingCleared, new Vector3(0.5f, 0.5f, 0f), this.transform.rotation);
+            UnityEngine.Object.Instantiate(RingCleared, new Vector3(0.5f, 0.5f, 0f), this.transform.rotation);
             yield return new WaitForSeconds(0.8f);
             GameController.rings++;
             UnityEngine.Object.Destroy(this.gameObject);

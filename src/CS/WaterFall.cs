@@ -18,8 +18,8 @@ public class WaterFall : MonoBehaviour
 
     public virtual void Update()
     {
-        float num = Time.time*this.scrollSpeed;
-        this.renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, num));
-        this.renderer.material.SetTextureOffset("_BumpMap", new Vector2(0f, num));
+        float offset = Time.time*this.scrollSpeed;
+        this.renderer.material.SetTextureOffset("_MainTex", new Vector2(0f, offset));
+        this.renderer.material.SetTextureOffset("_BumpMap", new Vector2(0f, offset));
     }
 }

@@ -106,16 +106,16 @@ public class WingTest : MonoBehaviour
         {
             if (!this.isMultiplayer)
             {
-                Transform transform = (Transform)UnityEngine.Object.Instantiate(dead, this.transform.position, this.transform.rotation);
-                transform.rigidbody.velocity = transform.transform.forward * 100f;
-                transform.tag = "Player";
+                Transform myClone = (Transform)UnityEngine.Object.Instantiate(dead, this.transform.position, this.transform.rotation);
+                myClone.rigidbody.velocity = myClone.transform.forward * 100f;
+                myClone.tag = "Player";
                 UnityEngine.Object.Destroy(this.gameObject);
             }
             else
             {
-                Transform transform2 = (Transform)Network.Instantiate(dead, this.transform.position, this.transform.rotation, 0);
-                transform2.rigidbody.velocity = transform2.transform.forward * 100f;
-                transform2.tag = "Player";
+                Transform myClone = (Transform)Network.Instantiate(dead, this.transform.position, this.transform.rotation, 0);
+                myClone.rigidbody.velocity = myClone.transform.forward * 100f;
+                myClone.tag = "Player";
                 Network.Destroy(this.gameObject);
             }
             this.isDead = true;

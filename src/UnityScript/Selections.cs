@@ -98,22 +98,18 @@ public class Selections : MonoBehaviour {
 		
 		if (GUI.Button(new Rect(15,80,90,30), new GUIContent("Male","1")))
 		{
-			float f;
 			Vector3 v3 = models.position;
-			f = selections.x;
-			v3.y = f;
+			v3.y = selections.x;
 			models.position = v3;
-			modelSelected = modelsToSelect[0] as Transform;
+			modelSelected = modelsToSelect[0];
 			audio.PlayOneShot(somClick);
 		}
 		if (GUI.Button(new Rect(140,80,130,30),new GUIContent("Female","1")))
 		{
-			float f2;
 			Vector3 v2 = models.position;
-			f2 = selections.y;
-			v2.y = f2;
+			v2.y = selections.y;
 			models.position = v2;
-			modelSelected = modelsToSelect[1] as Transform;
+			modelSelected = modelsToSelect[1];
 			audio.PlayOneShot(somClick);
 		}
 		if (GUI.Button(new Rect(Screen.width - 110, Screen.height - 35, 100, 25), new GUIContent("Start","1"))) 
@@ -141,21 +137,17 @@ public class Selections : MonoBehaviour {
 		if (Input.GetAxis("Horizontal") < -0.2 && buffer < Time.time){ 
 			if (models.position.y == selections.y)
 			{
-			float f;
 			Vector3 v3 = models.position;
-			f = selections.x;
-			v3.y = f;
+			v3.y = selections.x;
 			models.position = v3;
-			modelSelected = modelsToSelect[0] as Transform;
+			modelSelected = modelsToSelect[0];
 			}
 			else
 			{
-			float f2;
 			Vector3 v2 = models.position;
-			f2 = selections.y;
-			v2.y = f2;
+			v2.y = selections.y;
 			models.position = v2;
-			modelSelected = modelsToSelect[1] as Transform;
+			modelSelected = modelsToSelect[1];
 			}
 			buffer = Time.time + 0.5f;
 		}
@@ -163,21 +155,17 @@ public class Selections : MonoBehaviour {
 		if (Input.GetAxis("Horizontal") > 0.2 && buffer < Time.time){ 
 			if (models.position.y == selections.y)
 			{
-			float f;
 			Vector3 v3 = models.position;
-			f = selections.x;
-			v3.y = f;
+			v3.y = selections.x;
 			models.position = v3;
-			modelSelected = modelsToSelect[0] as Transform;
+			modelSelected = modelsToSelect[0];
 			}
 			else
 			{
-			float f2;
 			Vector3 v2 = models.position;
-			f2 = selections.y;
-			v2.y = f2;
+			v2.y = selections.y;
 			models.position = v2;
-			modelSelected = modelsToSelect[1] as Transform;
+			modelSelected = modelsToSelect[1];
 			}
 			buffer = Time.time + 0.5f;
 		}
